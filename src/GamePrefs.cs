@@ -37,7 +37,7 @@ public class GamePrefs : ISerializable
 
             if (_fileVersion >= 4)
             {
-                this.Player = (PlayerData)(PlayerData)info.GetValue("sxtxww2", typeof(PlayerData));
+                this.Player = (PlayerData)info.GetValue("sxtxww2", typeof(PlayerData));
             }
             else
             {
