@@ -181,14 +181,14 @@ public class GameConsts
         public static int[] data = new int[] { };
 
         /// <summary>
-        /// Levels 1 to 5, and any value of 5 or below, score 1. Later levels score 10, which equals
-        /// baseScore.
+        /// Levels 1 to 5, and any value of 5 or below, score 1. Later levels score baseScore, which
+        /// is 10.
         /// </summary>
         public static int GetBaseScore(int lvl)
         {
             if (lvl <= 5)
                 return 1;
-            return 10;
+            return baseScore;
         }
 
         /// <summary>
