@@ -293,9 +293,9 @@ public class PlayerData :ISerializable
     }
     public void IncreaseLives(int amount)
     {
-        int d = Lives;
-        d += amount;
-        SetLives(d);
+        int lives = Lives;
+        lives += amount;
+        SetLives(lives);
     }
 
     public double LiveTimer
