@@ -239,7 +239,7 @@ public class PlayerData :ISerializable
     /// <summary>
     /// Reading this property also applies refills and stores the new count. For example, with 3
     /// lives and 2000 seconds since _liveTimer: 900 - 2000 = -1100, which grants +1 and leaves
-    /// -200, then +1 more and leaves 700. The result is 5 lives with 700 seconds shown.
+    /// -200, then +1 more and leaves 700. The result is 5 lives, shown as "FULL" with no countdown.
     /// </summary>
     public int Lives
     {
